@@ -1,11 +1,11 @@
 using System;
 using EA;
-using SELDAZO.AMUSE.Util;
 using System.Drawing;
 
 namespace SELDAZO.AMUSE.Simulation.Visualization.Style
 {
     /// <summary>
+    /// Diagram link (connector in EA) style holder.
     /// Wraps one diagram link style. The colour and width are parsed out and replaced by {0} and
     /// {1}, so ToString can rebuild the style with new values.
     /// </summary>
@@ -13,12 +13,18 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
     {
         private DiagramLink diagramLink;
 
+        /// <summary>
+        /// -1 marks a value not found in the style string.
+        /// </summary>
         private int lineColor = -1;
         private int lineWidth = -1;
 
         private readonly int origlineColor = -1;
         private readonly int origlineWidth = -1;
 
+        /// <summary>
+        /// Indicates whether the line color was specified
+        /// </summary>
         public bool LineColorSpecified
         {
             get
@@ -28,20 +34,32 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
             }
         }
 
+        /// <summary>
+        /// Stays empty when the link has no style, and restoring then writes an empty style.
+        /// </summary>
         private readonly string originalStyle = string.Empty;
         private readonly string templateStyle = string.Empty;
 
+        /// <summary>
+        /// Style string of the original style of the diagram link
+        /// </summary>
         public string OriginalStyle
         {
             get { return this.originalStyle; }
         }
 
+        /// <summary>
+        /// The diagram link (connector object in EA)
+        /// </summary>
         public DiagramLink DiagramLink
         {
             get { return this.diagramLink; }
         }
 
 
+        /// <summary>
+        /// Original line color of the diagram link
+        /// </summary>
         public Color OriginalLineColor
         {
             get
@@ -50,6 +68,9 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
             }
         }
 
+        /// <summary>
+        /// Original line width of the diagram link
+        /// </summary>
         public int OriginalLineWidth
         {
             get
@@ -58,18 +79,28 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
             }
         }
 
+        /// <summary>
+        /// Line color
+        /// </summary>
         public Color LineColor
         {
             get { return StyleUtil.IntToColor(this.lineColor); }
             set { this.lineColor = StyleUtil.ColorToInt(value); }
         }
 
+        /// <summary>
+        /// Line width
+        /// </summary>
         public int LineWidth
         {
             get { return this.lineWidth; }
             set { this.lineWidth = value; }
         }
 
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="diagramLink">Diagram link (connector object in EA)</param>
         public DiagramLinkStyle(DiagramLink diagramLink)
         {
             if (!object.Equals(diagramLink.Style, null))
@@ -86,6 +117,10 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
         }
 
 
+        /// <summary>
+        /// Refreshes the diagram link to a new diagram link (object)
+        /// </summary>
+        /// <param name="diagramLink">Diagram link object (connector)</param>
         public void Refresh(DiagramLink DiagramLink)
         {
             this.diagramLink = DiagramLink;
@@ -98,6 +133,10 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
             this.LineWidth = StyleUtil.ReadStyle(ref tempTemplateStyle, "LWidth", "{1}");
         }
 
+        /// <summary>
+        /// Indicates whether this DiagramLinkStyle has any changes
+        /// </summary>
+        /// <returns></returns>
         public bool HasChanged()
         {
             // Compares the current values against those parsed at construction; a
@@ -105,23 +144,43 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
             return this.origlineColor != this.lineColor || this.origlineWidth != this.LineWidth;
         }
 
+        /// <summary>
+        /// Refreshes the diagram link
+        /// </summary>
         public void Refresh()
         {
             this.DiagramLink.Style = this.ToString();
             this.DiagramLink.Update();
         }
 
+        /// <summary>
+        /// Applies the state of the diagram link
+        /// </summary>
+        /// <param name="repository">The EA repository</param>
         public void ApplyStyle(Repository repository)
         {
-            repository.AdviseConnectorChange(this.diagramLink.ConnectorID);
+            // Any exception from the repository notification is swallowed, so restoring or showing
+            // other items continues.
+            try {
+                repository.AdviseConnectorChange(this.diagramLink.ConnectorID);
+            }
+            catch { }
         }
 
+        /// <summary>
+        /// string representing the style of this diagram link
+        /// </summary>
+        /// <returns></returns>
         public override string ToString()
         {
             return string.Format(templateStyle, this.lineColor, this.LineWidth);
         }
 
 
+        /// <summary>
+        /// Restores the original diagram link state 
+        /// </summary>
+        /// <param name="repository">The EA repository</param>
         public void ApplyOriginalStyle(Repository repository)
         {
             this.DiagramLink.Style = this.originalStyle;

@@ -1,5 +1,4 @@
 using SELDAZO.AMUSE.Simulation.Visualization.Style;
-using SELDAZO.EAAddin.IntegrationArchitect.Foundation;
 using SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.Data;
 using SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI;
 using SELDAZO.EAAddin.IntegratorInterface;

@@ -1,8 +1,10 @@
 using System.Drawing;
+using System.Xml.Serialization;
 
 namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.Data
 {
     /// <summary>
+    /// Data object containig diagram link style information.
     /// Colour and width for a connector id. LineCl exposes the colour as HTML text, and a width of
     /// -1 means unset.
     /// </summary>
@@ -11,16 +13,24 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.Data
         private int connectorID;
 
         private Color lineColor = new Color();
+        /// <summary>
+        /// Line color
+        /// </summary>
+        [XmlIgnore]
 	    public Color LineColor
 	    {
 		    get { return lineColor;}
 		    set { lineColor = value;}
 	    }
 
+        /// <summary>
+        /// Line color as string
+        /// </summary>
         public string LineCl
         {
             get 
             {
+                // Serialised form of LineColor, converted with ColorTranslator.
                 return ColorTranslator.ToHtml(this.lineColor); 
             }
             set 
@@ -31,12 +41,18 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.Data
         }
 
         private int lineWidth = -1;
+        /// <summary>
+        /// Line width
+        /// </summary>
         public int LineWidth
         {
             get { return this.lineWidth; }
             set { this.lineWidth = value; }
         }
 
+        /// <summary>
+        /// The Id of the diagram link (EA.DiagramLink.ConnectorID)
+        /// </summary>
         public int ConnectorId
         {
             get { return this.connectorID; }

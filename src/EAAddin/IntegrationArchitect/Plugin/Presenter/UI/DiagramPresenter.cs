@@ -1,9 +1,5 @@
 using System.Linq;
 using EA;
-using SELDAZO.AMUSE.EA.Util;
-using SELDAZO.AMUSE.ModelView.Selection;
-using SELDAZO.AMUSE.ModelView;
-using SELDAZO.AMUSE.EA;
 using SELDAZO.AMUSE.Simulation.Visualization.Style;
 
 namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
 using EA;
-using SELDAZO.AMUSE.ModelView;
 using System.Drawing;
 using SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.pInvoke;
 using System.Drawing.Imaging;
