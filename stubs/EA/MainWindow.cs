@@ -20,6 +20,7 @@ namespace EA
         {
             Text = "Enterprise Architect (stand-in)";
             Size = new Size(1000, 760);
+            StartPosition = FormStartPosition.CenterScreen;
             Controls.Add(this.diagramPages);
             Controls.Add(this.windowPages);
             // EA's main window exists before add-ins dock their windows in it.
