@@ -280,9 +280,8 @@ namespace Presenter.Tests
                 session.Tab.ShowDiagram(session.Repository);
                 Assert.Equal((int)GetTabStateType.gtr_FoundOpenTop, session.Repository.IsTabOpen("Presenter"));
                 Assert.Throws<ApplicationException>(() => session.Tab.ShowDiagram(session.Repository));
-                session.Answer();
+                session.Answer(null, null);
                 PresenterTab.CheckDiagramState(session.Repository, "Slides");
-                session.Answer();
                 PresenterTab.CheckDiagramState(session.Repository, "Nothing");
                 Assert.Equal(new[] { ": Diagram opened but not top-most", ": Diagram not Visible" }, session.Dialogs);
             }

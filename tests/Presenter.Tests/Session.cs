@@ -122,20 +122,27 @@ namespace Presenter.Tests
         }
 
         /// <summary>
-        /// Answers the next modal dialog as a user would: fills in the file name and confirms, or
-        /// reads and closes a message box
+        /// Answers the next modal dialogs in turn as a user would: fills in the file name and
+        /// confirms, or (for null) notes the message and closes the box
         /// </summary>
-        public void Answer(string fileName = null)
+        public void Answer(params string[] fileNames)
         {
+            Queue<string> answers = new Queue<string>(fileNames);
+            HashSet<Form> answered = new HashSet<Form>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && !answered.Contains(form));
                 if (object.Equals(dialog, null))
                 {
                     return;
                 }
-                timer.Dispose();
+                answered.Add(dialog);
+                string fileName = answers.Dequeue();
+                if (answers.Count == 0)
+                {
+                    timer.Dispose();
+                }
                 FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 Dialogs.Add(dialog.Text + ": " + (object.Equals(text, null) ? string.Empty : text.GetValue(dialog)));
                 if (object.Equals(fileName, null))
