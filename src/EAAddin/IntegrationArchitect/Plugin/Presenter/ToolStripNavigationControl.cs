@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
@@ -17,6 +18,14 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             NavigationControl navigation = (NavigationControl)Control;
             navigation.Next += new EventHandler(navigation_Next);
             navigation.Prev += new EventHandler(navigation_Prev);
+        }
+
+        /// <summary>
+        /// The size given by the designer, not that of the hosted control's (empty) layout.
+        /// </summary>
+        public override Size GetPreferredSize(Size constrainingSize)
+        {
+            return Size;
         }
 
         private void navigation_Next(object sender, EventArgs e)
