@@ -139,10 +139,12 @@ namespace Presenter.Tests
                 Assert.Equal(Red, session.Style(1, 11));
                 Assert.Equal("BCol=255;BFol=0;LCol=0;LWth=1;", session.Style(1, 12));
                 Assert.Equal(100, session.Repository.GetDiagramByID(1).Scale);
+                Assert.Equal("100%", session.ScaleLabel);
                 session.Key(Keys.Right);
                 Assert.True(session.Boxes[0].IsSelected);
                 Assert.Equal("BCol=0;BFol=0;LCol=0;LWth=3;", session.Style(1, 12));
                 Assert.Equal(120, session.Repository.GetDiagramByID(1).Scale);
+                Assert.Equal("120%", session.ScaleLabel);
                 Point position = View(session).AutoScrollPosition;
                 Assert.InRange(-position.X, 380, 420);
                 Assert.InRange(-position.Y, 580, 620);

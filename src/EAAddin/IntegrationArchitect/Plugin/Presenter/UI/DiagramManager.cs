@@ -31,7 +31,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
         }
 
         /// <summary>
-        /// Id of the diagram whose changes SaveEAChangesOfCurrent last stored
+        /// Id of the diagram whose scale the slider shows: the one SaveEAChangesOfCurrent last stored,
+        /// or 0 after a slide is shown, so that the next poll resynchronises the slider
         /// </summary>
         public int CurrentId
         {
@@ -121,6 +122,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
             this.current.Styles.Diagram.Update();
             this.repository.ReloadDiagram(slide.DiagramId);
             this.current.RemoteControl.ScrollToPos(slide.Position.Position);
+            this.currentId = 0;
         }
 
         /// <summary>
