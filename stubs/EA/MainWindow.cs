@@ -1,6 +1,6 @@
 // Plain stand-in for EA's main window (not a rebuild): a page per diagram, each with a scrollable
 // view that draws the diagram's objects and links in their style's colours and widths, at the
-// diagram's scale; added windows are docked under the pages.
+// diagram's scale; added windows are docked under the pages, added tabs sit beside them.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -37,12 +37,12 @@ namespace EA
 
         public IEnumerable<DiagramView> Views
         {
-            get { return this.diagramPages.TabPages.Cast<TabPage>().Select(page => (DiagramView)page.Controls[0]); }
+            get { return this.diagramPages.TabPages.Cast<TabPage>().SelectMany(page => page.Controls.OfType<DiagramView>()); }
         }
 
         public DiagramView CurrentView
         {
-            get { return object.Equals(this.diagramPages.SelectedTab, null) ? null : (DiagramView)this.diagramPages.SelectedTab.Controls[0]; }
+            get { return object.Equals(this.diagramPages.SelectedTab, null) ? null : this.diagramPages.SelectedTab.Controls[0] as DiagramView; }
         }
 
         public DiagramView View(int diagramID)
@@ -55,10 +55,10 @@ namespace EA
             this.diagramPages.SelectedTab = (TabPage)View(diagramID).Parent;
         }
 
-        public void AddWindow(string title, Control control)
+        public void AddWindow(string title, Control control, bool tab)
         {
             TabPage page = new TabPage(title);
-            this.windowPages.TabPages.Add(page);
+            (tab ? this.diagramPages : this.windowPages).TabPages.Add(page);
             control.Dock = DockStyle.Fill;
             page.Controls.Add(control);
             // EA creates the control's window at once.
@@ -67,7 +67,7 @@ namespace EA
 
         public TabPage Tab(string title)
         {
-            return this.diagramPages.TabPages.Cast<TabPage>().Concat(this.windowPages.TabPages.Cast<TabPage>()).FirstOrDefault(page => page.Text.Equals(title));
+            return this.diagramPages.TabPages.Cast<TabPage>().FirstOrDefault(page => page.Text.Equals(title));
         }
     }
 

@@ -124,6 +124,21 @@ namespace EA
         /// <returns>The control, or null when no loaded class carries the ProgId</returns>
         public object AddWindow(string title, string progId)
         {
+            return Add(title, progId, false);
+        }
+
+        /// <summary>
+        /// Creates the control whose class carries the ProgId and opens it as a tab in the main view,
+        /// beside the diagram pages
+        /// </summary>
+        /// <returns>The control, or null when no loaded class carries the ProgId</returns>
+        public object AddTab(string title, string progId)
+        {
+            return Add(title, progId, true);
+        }
+
+        private object Add(string title, string progId, bool tab)
+        {
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(item => !item.IsDynamic))
             {
                 try
@@ -134,7 +149,7 @@ namespace EA
                         if (!object.Equals(attribute, null) && attribute.Value.Equals(progId))
                         {
                             Control control = (Control)Activator.CreateInstance(type);
-                            this.window.AddWindow(title, control);
+                            this.window.AddWindow(title, control, tab);
                             return control;
                         }
                     }
@@ -147,7 +162,7 @@ namespace EA
         }
 
         /// <summary>
-        /// State of the diagram page or added window with that title
+        /// State of the tab in the main view (a diagram page or an added tab) with that title
         /// </summary>
         public int IsTabOpen(string title)
         {

@@ -30,7 +30,7 @@ namespace Presenter.Tests
         {
             using (Session session = new Session())
             {
-                Assert.Equal((int)GetTabStateType.gtr_FoundOpenTop, session.Repository.IsTabOpen("Presenter"));
+                Assert.Same(session.Repository.Window, session.Tab.FindForm());
                 session.Open(2);
                 Assert.Equal(5, session.Slider.Value);
                 Assert.Equal("150%", session.ScaleLabel);
@@ -59,7 +59,8 @@ namespace Presenter.Tests
             {
                 session.Click("Start recording");
                 Assert.True(session.Button("Stop recording").Enabled && session.Button("Reset diagram").Enabled && session.Slides.Enabled);
-                Assert.False(session.Button("Apply slide style").Enabled);
+                Record(session, 1, 11, Red);
+                Assert.Equal(1, session.Boxes.Single().Slide.DiagramId);
                 session.Open(2);
                 session.Change(2, 31, "BCol=255;LWth=2;");
                 session.Click("Reset diagram");
@@ -100,6 +101,14 @@ namespace Presenter.Tests
                 Assert.Equal(100, slide.Scale);
                 Assert.Equal(120, slide.Pic.Height);
                 Assert.Same(slide.Pic, Session.All(session.Boxes[0]).OfType<PictureBox>().Single().Image);
+                // A diagram whose window bears another title is recorded without a thumbnail.
+                Session.All(session.Repository.Window).OfType<ScrollableControl>().Last(control => control.Text == "Second").Text = "Second (read-only)";
+                session.Open(2);
+                session.Answer(new string[] { null });
+                Record(session, 2, 31, "BCol=255;LWth=2;");
+                Assert.Empty(session.Dialogs);
+                Assert.Equal(2, session.Boxes[0].Slide.DiagramId);
+                Assert.Null(session.Boxes[0].Slide.Pic);
             }
         }
 
@@ -189,6 +198,9 @@ namespace Presenter.Tests
         {
             using (Session session = new Session())
             {
+                session.Slider.Value = 2;
+                Assert.Equal("120%", session.ScaleLabel);
+                Assert.Equal(100, session.Repository.GetDiagramByID(1).Scale);
                 session.Click("Start recording");
                 session.Slider.Value = -3;
                 session.Pump();
@@ -277,15 +289,16 @@ namespace Presenter.Tests
         {
             using (Session session = new Session())
             {
-                PresenterTab.CreateDiagram(session.Repository, "Slides");
-                session.Repository.ActivateTab("Slides");
-                session.Tab.ShowDiagram(session.Repository);
-                Assert.Equal((int)GetTabStateType.gtr_FoundOpenTop, session.Repository.IsTabOpen("Presenter"));
-                Assert.Throws<ApplicationException>(() => session.Tab.ShowDiagram(session.Repository));
+                PresenterTab diagram = (PresenterTab)PresenterTab.CreateDiagram(session.Repository, "Slides");
                 session.Answer(null, null);
                 PresenterTab.CheckDiagramState(session.Repository, "Slides");
                 PresenterTab.CheckDiagramState(session.Repository, "Nothing");
                 Assert.Equal(new[] { ": Diagram opened but not top-most", ": Diagram not Visible" }, session.Dialogs);
+                diagram.ShowDiagram(session.Repository);
+                Assert.Equal((int)GetTabStateType.gtr_FoundOpenTop, session.Repository.IsTabOpen("Slides"));
+                diagram.ShowDiagram(session.Repository);
+                Assert.Equal((int)GetTabStateType.gtr_FoundOpenTop, session.Repository.IsTabOpen("Slides"));
+                Assert.Throws<ApplicationException>(() => session.Tab.ShowDiagram(session.Repository));
             }
         }
     }

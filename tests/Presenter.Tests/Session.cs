@@ -24,6 +24,7 @@ namespace Presenter.Tests
         public readonly PresenterTab Tab;
         /// <summary>Title and text of each dialog answered</summary>
         public readonly List<string> Dialogs = new List<string>();
+        private System.Windows.Forms.Timer answering;
 
         public Session()
         {
@@ -57,7 +58,11 @@ namespace Presenter.Tests
 
         public void Click(string text)
         {
-            Button(text).PerformClick();
+            // As on Windows, and as for a user, a disabled button does nothing.
+            if (Button(text).Enabled)
+            {
+                Button(text).PerformClick();
+            }
             Pump();
         }
 
@@ -129,7 +134,7 @@ namespace Presenter.Tests
         {
             Queue<string> answers = new Queue<string>(fileNames);
             HashSet<Form> answered = new HashSet<Form>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            System.Windows.Forms.Timer timer = answering = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && !answered.Contains(form));
@@ -164,6 +169,11 @@ namespace Presenter.Tests
 
         public void Dispose()
         {
+            // A dialog that never came leaves its answer to no other session.
+            if (!object.Equals(answering, null))
+            {
+                answering.Dispose();
+            }
             Repository.Window.Dispose();
             Pump(50);
         }

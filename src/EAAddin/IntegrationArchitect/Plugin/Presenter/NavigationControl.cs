@@ -29,6 +29,10 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                timer.Dispose();
+            }
             base.Dispose(disposing);
         }
         

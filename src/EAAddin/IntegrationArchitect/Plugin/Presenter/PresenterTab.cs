@@ -86,8 +86,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
 
         private void UpdateButtons()
         {
-            // The mode comparisons rely on the enum order None < Recording < Playing; only a mode
-            // above Recording enables slide editing.
+            // The mode comparisons rely on the enum order None < Recording < Playing; recording
+            // and playing both enable slide editing.
             tsResetDiagram.Enabled = mode > RunningModes.None;
             // Recording and playing both need at least one slide and an idle mode, so a new or
             // opened presentation is required first.
@@ -96,9 +96,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
 
             tsStopRecord.Enabled = (mode > RunningModes.None);
 
-            tsApplyData.Enabled = mode > RunningModes.Recording;
-            tsbNewSlide.Enabled = mode > RunningModes.Recording;
-            tsbRemoveSlide.Enabled = mode > RunningModes.Recording;
+            tsApplyData.Enabled = mode >= RunningModes.Recording;
+            tsbNewSlide.Enabled = mode >= RunningModes.Recording;
+            tsbRemoveSlide.Enabled = mode >= RunningModes.Recording;
 
             slideList1.Enabled = mode > RunningModes.None;
         }
@@ -108,8 +108,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             try
             {
                 // The timer is stopped around the read so a slow repository call cannot overlap
-                // the next tick; if ReadDiagram throws, the timer is not restarted and polling
-                // ends.
+                // the next tick.
                 timer.Stop();
                 this.Invoke(new MethodInvoker(ReadDiagram));
                 timer.Start();
@@ -117,8 +116,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             catch (Exception ex)
             {
                 // Exceptions from the tick are discarded so the polling never shows an error
-                // dialog to the user.
+                // dialog to the user, and the polling goes on.
                 ex.ToString();
+                timer.Start();
             }
         }
 
@@ -252,7 +252,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             try
             {
                 OpenFileDialog oFD = new OpenFileDialog();
-                oFD.Filter = "*.xml|*xml";
+                oFD.Filter = "*.xml|*.xml";
 
                 if (oFD.ShowDialog().Equals(DialogResult.OK))
                 {
@@ -378,12 +378,15 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
                     actScale = actScale + (tBScale.Value * 10);
                 }
                 labScale.Text = string.Format("{0}%", actScale);
-                // This writes through the current diagram's Styles, so Styles must exist; outside
-                // a session it may still be null and this line then throws.
-                manager.Current.Styles.Diagram.Scale = actScale;
-                // The new scale is stored in the repository at once, so every slider move changes
-                // the stored diagram.
-                manager.SaveEAChangesOfCurrent();
+                // This writes through the current diagram's Styles, which exist only in a session;
+                // outside one the diagram keeps its scale.
+                if (!object.Equals(manager.Current.Styles, null))
+                {
+                    manager.Current.Styles.Diagram.Scale = actScale;
+                    // The new scale is stored in the repository at once, so every slider move
+                    // changes the stored diagram.
+                    manager.SaveEAChangesOfCurrent();
+                }
             }
         }
         /// <summary>
@@ -477,6 +480,10 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                timer.Dispose();
+            }
             base.Dispose(disposing);
         }
         #endregion
@@ -530,7 +537,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
         {
             if (!object.Equals(repository, null))
             {
-                object window = repository.AddWindow(title, PresenterTab.progID);
+                object window = repository.AddTab(title, PresenterTab.progID);
 
                 IPresenterTab control = window as IPresenterTab;
 
@@ -552,11 +559,12 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             if (!object.Equals(repository, null))
             {
                 // Only a tab that exists but is not on top is activated; a tab that is already on
-                // top is reported as an unknown state.
+                // top is left as it is.
                 switch ((EA.GetTabStateType)repository.IsTabOpen(title))
                 {
                     case EA.GetTabStateType.gtr_NotFound: throw new System.ApplicationException("No diagram found with the provided name.");
                     case EA.GetTabStateType.gtr_FoundNotOpenTop: repository.ActivateTab(title); break;
+                    case EA.GetTabStateType.gtr_FoundOpenTop: break;
                     default: throw new System.ApplicationException("Unknown diagram state returned by Enterprise Architect.");
                 }
             }

@@ -125,7 +125,11 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
                 //prevent looping cause by resizing the control
                 if (!selfResize)
                 {
-                    Screen screen = Screen.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                    Screen screen;
+                    using (Process process = Process.GetCurrentProcess())
+                    {
+                        screen = Screen.FromHandle(process.MainWindowHandle);
+                    }
                     // For example, a 1920x1040 working area gives a ratio of about 1.846, so a
                     // 120-pixel-high box becomes 222 pixels wide.
                     double ratio = ((double)screen.WorkingArea.Width) / ((double)screen.WorkingArea.Height);

@@ -53,7 +53,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
             // and captions are not renumbered after a removal.
             control.Text = Controls.Count.ToString();
             control.Click += new EventHandler(slideControl_Click);
-            control.Dock = DockStyle.Left;
+            control.Dock = this.Width > this.Height ? DockStyle.Left : DockStyle.Top;
             Controls.Add(control);
             // Child index 0 is docked last, so with Left docking the new slide appears at the
             // right end of the strip.
@@ -68,6 +68,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
         public void RemoveSelectedSlide()
         {
             Controls.Remove(this.selectedSlideControl);
+            this.selectedSlideControl.Dispose();
             if (Controls.Count.Equals(0))
             {
                 AddSlide();

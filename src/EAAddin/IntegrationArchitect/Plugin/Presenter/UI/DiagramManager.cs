@@ -98,8 +98,11 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
             slide.Position.Type = ScreenPositionTypes.ScrollPosition;
             slide.Position.Position = this.current.RemoteControl.ReadScrollInfo().Location;
             MemoryStream thumb = this.current.RemoteControl.CaptureSlide();
-            thumb.Position = 0;
-            slide.Pic = Image.FromStream(thumb);
+            if (!object.Equals(thumb, null))
+            {
+                thumb.Position = 0;
+                slide.Pic = Image.FromStream(thumb);
+            }
             return slide;
         }
 

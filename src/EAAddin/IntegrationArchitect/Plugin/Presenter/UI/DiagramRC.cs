@@ -88,10 +88,15 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
 
         public MemoryStream CaptureSlide()
         {
+            // Without a diagram window there is nothing to capture, and the slide gets no thumbnail.
+            if (this.diagramPtr.Equals(IntPtr.Zero))
+            {
+                return null;
+            }
             RefreshDiagramSize();
             // The capture area is the outer rectangle of the window in screen coordinates, so any
             // window lying on top of it is captured too.
-            Bitmap screenShot = new Bitmap(this.diagramSize.Width, this.diagramSize.Height, PixelFormat.Format32bppArgb);
+            using (Bitmap screenShot = new Bitmap(this.diagramSize.Width, this.diagramSize.Height, PixelFormat.Format32bppArgb))
             using (Graphics g = Graphics.FromImage(screenShot))
             {
                 g.CopyFromScreen(this.diagramSize.X, this.diagramSize.Y, 0, 0, this.diagramSize.Size, CopyPixelOperation.SourceCopy);
