@@ -366,17 +366,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
         {
             if (!object.Equals(manager.Current, null))
             {
-                int actScale = 100;
-                if (tBScale.Value < 0)
-                {
-                    // Both branches apply the same rule: each slider step is 10 percentage points,
-                    // so -3 gives 70% and 4 gives 140%.
-                    actScale = actScale + (tBScale.Value * 10);
-                }
-                else
-                {
-                    actScale = actScale + (tBScale.Value * 10);
-                }
+                // Each slider step is 10 percentage points, so -3 gives 70% and 4 gives 140%.
+                int actScale = 100 + (tBScale.Value * 10);
                 labScale.Text = string.Format("{0}%", actScale);
                 // This writes through the current diagram's Styles, which exist only in a session;
                 // outside one the diagram keeps its scale.

@@ -113,7 +113,6 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
                 else
                 {
                     this.BackColor = Color.White;
-                    this.BackColor = Color.White;
                 }
             }
         }

@@ -111,13 +111,11 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
                 if (!this.diagramPtr.Equals(IntPtr.Zero))
                 {
                     PInvokes.SCROLLINFO info = new PInvokes.SCROLLINFO();
-                    info = new PInvokes.SCROLLINFO();
                     info.cbSize = (uint)Marshal.SizeOf(info);
                     info.fMask = PInvokes.SIF_ALL;
                     PInvokes.GetScrollInfo(this.diagramPtr, PInvokes.SB.Vertical, ref info);
 
                     PInvokes.SCROLLINFO info1 = new PInvokes.SCROLLINFO();
-                    info1 = new PInvokes.SCROLLINFO();
                     info1.cbSize = (uint)Marshal.SizeOf(info1);
                     info1.fMask = PInvokes.SIF_ALL;
                     PInvokes.GetScrollInfo(this.diagramPtr, PInvokes.SB.Horz, ref info1);
@@ -147,14 +145,12 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
             try
             {
                 PInvokes.SCROLLINFO info = new PInvokes.SCROLLINFO();
-                info = new PInvokes.SCROLLINFO();
                 info.cbSize = (uint)Marshal.SizeOf(info);
                 info.fMask = PInvokes.SIF_POS;
                 info.nPos = newPos.Y;
                 PInvokes.SetScrollInfo(this.diagramPtr, PInvokes.SB.Vertical, ref info, true);
 
                 PInvokes.SCROLLINFO infoX = new PInvokes.SCROLLINFO();
-                infoX = new PInvokes.SCROLLINFO();
                 infoX.cbSize = (uint)Marshal.SizeOf(infoX);
                 infoX.fMask = PInvokes.SIF_POS;
                 infoX.nPos = newPos.X;
