@@ -86,10 +86,6 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
         protected override bool ProcessDialogKey(Keys keyData)
         {
             Navigate(keyData);
-            if(keyData.Equals(Keys.Control | Keys.O))
-            {
-                keyData.ToString();
-            }
             // Returning true marks every dialog key as handled, so Tab and other dialog keys never
             // leave the control.
             return true;

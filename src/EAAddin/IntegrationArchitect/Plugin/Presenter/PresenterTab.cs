@@ -113,11 +113,10 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
                 this.Invoke(new MethodInvoker(ReadDiagram));
                 timer.Start();
             }
-            catch (Exception ex)
+            catch
             {
                 // Exceptions from the tick are discarded so the polling never shows an error
                 // dialog to the user, and the polling goes on.
-                ex.ToString();
                 timer.Start();
             }
         }

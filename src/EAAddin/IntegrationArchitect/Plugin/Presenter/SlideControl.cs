@@ -131,7 +131,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
                     }
                     // For example, a 1920x1040 working area gives a ratio of about 1.846, so a
                     // 120-pixel-high box becomes 222 pixels wide.
-                    double ratio = ((double)screen.WorkingArea.Width) / ((double)screen.WorkingArea.Height);
+                    double ratio = (double)screen.WorkingArea.Width / screen.WorkingArea.Height;
                     if (ratio > 0)
                     {
                         selfResize = true;
@@ -149,9 +149,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
                     }
                 }
             }
-            catch (Exception ex)
+            catch
             {
-                ex.ToString();
             }
         }
     }

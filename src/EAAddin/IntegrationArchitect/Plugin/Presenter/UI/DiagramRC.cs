@@ -31,7 +31,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
         {
             // Thumbnails are always 120 pixels high with the width scaled to keep the aspect
             // ratio. For example, 1600x900 gives 213x120.
-            double ratio = ((double)img.Width) / ((double)img.Height);
+            double ratio = (double)img.Width / img.Height;
             using (System.Drawing.Image scaledImg = img.GetThumbnailImage(Convert.ToInt32(ratio * 120), 120, null, System.IntPtr.Zero))
             {
                 using (System.Drawing.Image bitmap = new System.Drawing.Bitmap(scaledImg))
@@ -156,9 +156,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
                 infoX.nPos = newPos.X;
                 PInvokes.SetScrollInfo(this.diagramPtr, PInvokes.SB.Horz, ref infoX, true);
             }
-            catch (Exception ex)
+            catch
             {
-                ex.ToString();
             }
         }
 
