@@ -121,9 +121,9 @@ namespace SELDAZO.AMUSE.Simulation.Visualization.Style
         /// Refreshes the diagram link to a new diagram link (object)
         /// </summary>
         /// <param name="diagramLink">Diagram link object (connector)</param>
-        public void Refresh(DiagramLink DiagramLink)
+        public void Refresh(DiagramLink diagramLink)
         {
-            this.diagramLink = DiagramLink;
+            this.diagramLink = diagramLink;
 
             // A local copy is parsed here so that the stored template keeps the placeholders from
             // the constructor.

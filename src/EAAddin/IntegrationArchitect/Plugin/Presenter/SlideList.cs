@@ -92,17 +92,17 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter
         }
 
         // called by the other methods to select another control
-        private void OnSelectionChanged(SlideControl newCtlr)
+        private void OnSelectionChanged(SlideControl newControl)
         {
             // A null target is ignored, so the current selection and its highlight stay unchanged
             // and no event is raised.
-            if (!object.Equals(newCtlr, null))
+            if (!object.Equals(newControl, null))
             {
                 if (!object.Equals(selectedSlideControl, null))
                 {
                     this.selectedSlideControl.IsSelected = false;
                 }
-                this.selectedSlideControl = newCtlr;
+                this.selectedSlideControl = newControl;
                 this.selectedSlideControl.IsSelected = true;
                 if (!object.Equals(SelectionChanged, null))
                 { 

@@ -47,8 +47,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
 
         public void RefreshDiagramPointer()
         {
-            StringBuilder classN = new StringBuilder(100);
-            StringBuilder s = new StringBuilder(250);
+            StringBuilder className = new StringBuilder(100);
+            StringBuilder windowText = new StringBuilder(250);
             Process p = Process.GetCurrentProcess();
             p.Refresh();
             List<IntPtr> windows = PInvokes.GetChildWindows(p.MainWindowHandle);
@@ -57,12 +57,12 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
             // match, the previous handle is kept.
             foreach (IntPtr h in windows)
             {
-                if (!PInvokes.GetClassName(h, classN, classN.Capacity).Equals(IntPtr.Zero))
+                if (!PInvokes.GetClassName(h, className, className.Capacity).Equals(IntPtr.Zero))
                 {
-                    PInvokes.SendMessage(h, PInvokes.WM_GETTEXT, (IntPtr)s.Capacity, s);
+                    PInvokes.SendMessage(h, PInvokes.WM_GETTEXT, (IntPtr)windowText.Capacity, windowText);
                     // The title must be an exact match and the window class must equal this MFC
                     // view class name.
-                    if (string.Equals(s.ToString(), title) && classN.ToString().Equals("AfxFrameOrView90su"))
+                    if (string.Equals(windowText.ToString(), title) && className.ToString().Equals("AfxFrameOrView90su"))
                     {
                         this.diagramPtr = h;
                         RefreshDiagramSize();
@@ -115,14 +115,14 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Presenter.UI
                     info.fMask = PInvokes.SIF_ALL;
                     PInvokes.GetScrollInfo(this.diagramPtr, PInvokes.SB.Vertical, ref info);
 
-                    PInvokes.SCROLLINFO info1 = new PInvokes.SCROLLINFO();
-                    info1.cbSize = (uint)Marshal.SizeOf(info1);
-                    info1.fMask = PInvokes.SIF_ALL;
-                    PInvokes.GetScrollInfo(this.diagramPtr, PInvokes.SB.Horz, ref info1);
+                    PInvokes.SCROLLINFO infoX = new PInvokes.SCROLLINFO();
+                    infoX.cbSize = (uint)Marshal.SizeOf(infoX);
+                    infoX.fMask = PInvokes.SIF_ALL;
+                    PInvokes.GetScrollInfo(this.diagramPtr, PInvokes.SB.Horz, ref infoX);
                     // X and Y are the horizontal and vertical scroll positions, and Width and
                     // Height carry the scroll maxima, not a size. On any failure an empty
                     // rectangle is returned.
-                    return new Rectangle(info1.nPos, info.nPos,info1.nMax, info.nMax);
+                    return new Rectangle(infoX.nPos, info.nPos,infoX.nMax, info.nMax);
                 }
             }
             catch
